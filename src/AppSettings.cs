@@ -1,0 +1,57 @@
+using System;
+using System.Configuration;
+
+namespace LanleVex
+{
+    public static class AppSettings
+    {
+        /// <summary>
+        /// Creates the key or overwrites its value in the executable's own config file, then saves
+        /// only the changed entries.
+        /// </summary>
+        public static void AddUpdateAppSettings(string key, string value)
+        {
+            try
+            {
+                var configFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                var settings = configFile.AppSettings.Settings;
+                if (settings[key] == null)
+                {
+                    settings.Add(key, value);
+                }
+                else
+                {
+                    settings[key].Value = value;
+                }
+                configFile.Save(ConfigurationSaveMode.Modified);  
+                // Without this refresh, later reads through ConfigurationManager would still see
+                // the cached section and miss the new value.
+                ConfigurationManager.RefreshSection(configFile.AppSettings.SectionInformation.Name);
+            }
+            catch (ConfigurationErrorsException)
+            {
+                Console.WriteLine("Error writing app settings");
+            }
+        }
+
+        public static string selectAppSettings(string key)
+        {
+            try
+            {
+                AppSettingsReader configFile = new AppSettingsReader();
+                // GetValue throws when the key is absent from appSettings, which sends control to
+                // the catch below.
+                string value = (string)configFile.GetValue(key, typeof(string));
+                return value;
+            }
+            catch (Exception)
+            {
+                Console.WriteLine("Error select app settings");
+                // A missing key is written back as an empty entry, so later reads find it and
+                // return an empty string.
+                AddUpdateAppSettings(key,"");
+                return "";
+            }
+        }
+    }
+}
