@@ -38,10 +38,11 @@ namespace LanleVex
         {
             try
             {
-                AppSettingsReader configFile = new AppSettingsReader();
-                // GetValue throws when the key is absent from appSettings, which sends control to
-                // the catch below.
-                string value = (string)configFile.GetValue(key, typeof(string));
+                // Under Mono, RefreshSection leaves AppSettingsReader on the values read at start,
+                // so the file itself is read. A key absent from appSettings throws here, which sends
+                // control to the catch below.
+                var configFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+                string value = configFile.AppSettings.Settings[key].Value;
                 return value;
             }
             catch (Exception)
