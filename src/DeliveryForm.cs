@@ -71,6 +71,8 @@ namespace LanleVex
         public DeliveryForm()
         {
             InitializeComponent();
+            memoTextBox.Leave += new EventHandler(memoTextBox_Leave);
+            memoTextBox.Enter += new EventHandler(memoTextBox_Enter);
 
             // A missing or empty setting is read as on, so the form starts on top until the user
             // turns the checkbox off.
@@ -102,8 +104,6 @@ namespace LanleVex
             customerAddressDetailLabel.ForeColor = SystemColors.GrayText;
             memoTextBox.Text = "메모를 입력해주세요.";
             memoTextBox.ForeColor = SystemColors.GrayText;
-            memoTextBox.Leave += new EventHandler(memoTextBox_Leave);
-            memoTextBox.Enter += new EventHandler(memoTextBox_Enter);
             pointTextBox.Text = "1";
             pointLabel.Text = "P";
             historyListView.BeginUpdate();
@@ -135,7 +135,7 @@ namespace LanleVex
                 {
                     this.Show();
 
-                    customerCountLabel.Text = "고객 " + string.Format("{0:#,###}", GlobalLoginVO.HeloFriendCounts) + " 명";
+                    customerCountLabel.Text = "고객 " + string.Format("{0:#,##0}", GlobalLoginVO.HeloFriendCounts) + " 명";
                     storeLabel.Text = GlobalLoginVO.StoreNames;
 
                     execCount++;
@@ -587,7 +587,7 @@ namespace LanleVex
             // The amount is kept within 0 to 9999 by the two buttons.
             if (point < 9999)
             {
-                pointTextBox.Text = string.Format("{0:#,###}", point + 1);
+                pointTextBox.Text = (point + 1).ToString();
             }
         }
 
@@ -596,7 +596,7 @@ namespace LanleVex
             int point = int.Parse(pointTextBox.Text);
             if (point > 0)
             {
-                pointTextBox.Text = string.Format("{0:#,###}", point - 1);
+                pointTextBox.Text = (point - 1).ToString();
             }
         }
 
