@@ -801,6 +801,7 @@ namespace LanleVex
                 Stream newStream = myHttpWebResponse.GetResponseStream();
                 StreamReader sr = new StreamReader(newStream, Encoding.UTF8);
                 string strObj = sr.ReadToEnd();
+                myHttpWebResponse.Close();
 
                 if (strObj != null && strObj != "")
                 {
@@ -930,6 +931,7 @@ namespace LanleVex
                 Stream newStream = myHttpWebResponse.GetResponseStream();
                 StreamReader sr = new StreamReader(newStream, Encoding.UTF8);
                 string strObj = sr.ReadToEnd();
+                myHttpWebResponse.Close();
 
                 if (strObj == null || strObj == "")
                 {
@@ -984,6 +986,7 @@ namespace LanleVex
                 Stream newStream = myHttpWebResponse.GetResponseStream();
                 StreamReader sr = new StreamReader(newStream, Encoding.UTF8);
                 string strObj = sr.ReadToEnd();
+                myHttpWebResponse.Close();
                 if (strObj != null && strObj != "")
                 {
                     JObject obj = JObject.Parse(strObj);
@@ -1368,6 +1371,7 @@ namespace LanleVex
             this.customerPhoneMaskedTextBox.Location = new Point(201, 70);
             this.customerPhoneMaskedTextBox.Mask = "000-0000-0009";
             this.customerPhoneMaskedTextBox.Name = "customerPhoneMaskedTextBox";
+            this.customerPhoneMaskedTextBox.PromptChar = ' ';
             this.customerPhoneMaskedTextBox.Size = new Size(223, 32);
             this.customerPhoneMaskedTextBox.TabIndex = 15;
             this.customerPhoneMaskedTextBox.Text = "010";

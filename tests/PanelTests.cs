@@ -69,6 +69,8 @@ namespace LanleVex.Tests
                 Assert.Equal("-300", history.Items[0].SubItems[1].Text);
                 Assert.Equal(Color.FromArgb(245, 123, 123), history.Items[0].ForeColor);
                 Assert.Equal("1,500", history.Items[1].SubItems[1].Text);
+                phone.Text = "0511234567";
+                Assert.Equal("이영희", Ui.Text(panel, "customerNameLabel"));
 
                 foreach (string number in new[] { "010123456", "0109999888" })
                 {
