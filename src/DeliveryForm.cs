@@ -402,6 +402,8 @@ namespace LanleVex
             saveButton.Image = LanleVex.Properties.Resources.delivery_save_disabled;
             newAddress = false;
             working = true;
+            // An unknown number keeps no earlier customer's seq, which the address sync would send.
+            this.userSeq = "";
 
             if (customerPhoneMaskedTextBox.Text.Replace("-", "").Trim().Length > 9)
             {
@@ -485,6 +487,7 @@ namespace LanleVex
                 if (customerJson != null && customerJson != "")
                 {
                     dao.UpdateCustomerAddress(phoneA, customerAddress);
+                    updateCustomerAddress();
                 }
                 else
                 {

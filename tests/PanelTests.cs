@@ -41,12 +41,22 @@ namespace LanleVex.Tests
         }
 
         [Fact]
-        public void UnreachableServiceShowsNoticeAndStillOpensPanel()
+        public void UnreachableServiceShowsNoticeOnStartAndOnRegistration()
         {
             Ui.Run((main, panel) =>
             {
                 Assert.True(panel.Visible);
+                MessageBoxForm notice = Application.OpenForms.OfType<MessageBoxForm>().Single();
+                Assert.Equal("인터넷 연결오류", notice.Text);
+                notice.Close();
+
+                MaskedTextBox phone = Ui.Get<MaskedTextBox>(panel, "customerPhoneMaskedTextBox");
+                phone.Text = "01012120000";
+                Ui.Answer("Yes");
+                Ui.Raise(phone, "OnLeave");
+                Ui.WaitFor(() => Application.OpenForms.OfType<MessageBoxForm>().Any());
                 Assert.Equal("인터넷 연결오류", Application.OpenForms.OfType<MessageBoxForm>().Single().Text);
+                Assert.Equal("고객 3 명", Ui.Text(panel, "customerCountLabel"));
             }, "urlStrs", "http://127.0.0.1:1/");
         }
 
@@ -118,6 +128,7 @@ namespace LanleVex.Tests
                 });
                 location.PerformClick();
                 Assert.Equal("부산시 수영구 광안동 9|3층", (string)JObject.Parse(new SqLiteDao().SelectCustomerInfo("0511234567"))["userAddress"]);
+                Ui.WaitFor(() => (string)Ui.Post("selectPointScore", "userPhone=0511234567&storeSeq=1")["userAddress"] == "부산시 수영구 광안동 9|3층");
 
                 Ui.Answer("취소", f => Ui.Get<TextBox>(f, "addressTextBox").Text = "바뀌면 안 됨");
                 location.PerformClick();

@@ -1,11 +1,14 @@
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -91,7 +94,7 @@ namespace LanleVex.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
                 done.Set();
             });
-            Assert.True(done.WaitOne(60000), "UI thread hung");
+            Assert.True(done.WaitOne(60000), "UI thread hung: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " seen " + string.Join(",", Seen) + " left " + Answers.Count);
             Answers.Clear();
             for (int i = 0; i < settings.Length; i += 2)
             {
@@ -103,7 +106,7 @@ namespace LanleVex.Tests
         private static void AnswerDialog()
         {
             if (Answers.Count == 0) return;
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
             {
                 Button b = Controls(f).OfType<Button>().FirstOrDefault(c => c.Text == Answers.Peek().Item1);
                 if (b != null && f.Visible)
@@ -132,6 +135,19 @@ namespace LanleVex.Tests
                 Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Asks the web service stand-in directly, as the shop's other clients would.
+        /// </summary>
+        public static JObject Post(string method, string body)
+        {
+            using (WebClient web = new WebClient())
+            {
+                web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                web.Encoding = Encoding.UTF8;
+                return JObject.Parse(web.UploadString(Url + method, body));
             }
         }
 
