@@ -1,18 +1,26 @@
+using Newtonsoft.Json.Linq;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace LanleVex
 {
     /// <summary>
     /// This is the program's main window. It fills GlobalLoginVO from the settings, since sign-in is
-    /// not rebuilt, and opens the delivery panel at its saved place. The 배달관리 button shows the
-    /// panel again after it was hidden.
+    /// not rebuilt, opens the delivery panel at its saved place and passes the caller-ID device's
+    /// call events to it. The 배달관리 button shows the panel again after it was hidden.
     /// </summary>
     public class MainForm : Form
     {
         private DeliveryForm deliveryForm;
+        private SqLiteDao dao = new SqLiteDao();
+        private TcpListener callListener;
 
         private IContainer components = null;
         private Label storeLabel;
@@ -35,6 +43,68 @@ namespace LanleVex
             {
                 deliveryForm.Location = new Point(left, top);
             }
+
+            // Call events come from the caller-ID device on this machine, one JSON object a line.
+            callListener = new TcpListener(IPAddress.Loopback, int.Parse(AppSettings.selectAppSettings("callPort")));
+            callListener.Start();
+            Thread callThread = new Thread(callListen);
+            callThread.IsBackground = true;
+            callThread.Start();
+        }
+
+        private void callListen()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try
+                {
+                    client = callListener.AcceptTcpClient();
+                }
+                catch (SocketException)
+                {
+                    return; // 종료 시 리스너가 멈춤
+                }
+                try
+                {
+                    using (StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8))
+                    {
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            callReceived(JObject.Parse(line));
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex);
+                    LogWrite.write(ex.Message);
+                }
+                client.Close();
+            }
+        }
+
+        /// <summary>
+        /// A ring ("I") is recorded, shown at the top of the list and loaded into the panel unless
+        /// a number is being typed. "A", "S" and "E" update the call's row by seq.
+        /// </summary>
+        private void callReceived(JObject j)
+        {
+            if (j["commander"].ToString() == "I")
+            {
+                dao.InsertNewCall((int)j["seq"], j["phone"].ToString(), j["date"].ToString(), (bool)j["flag"]);
+                deliveryForm.SetShowHide("Show");
+                deliveryForm.SetPhoneListView(j);
+                if (!deliveryForm.working)
+                {
+                    deliveryForm.SetCustomerPhoneMaskedTextBox(j["phone"].ToString());
+                }
+            }
+            else
+            {
+                deliveryForm.SetPhoneListViewUpdate(j);
+            }
         }
 
         private void MainForm_Shown(object sender, EventArgs e)
@@ -51,6 +121,7 @@ namespace LanleVex
         {
             if (disposing)
             {
+                callListener.Stop();
                 deliveryForm.Dispose();
                 if (components != null)
                 {

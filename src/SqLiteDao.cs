@@ -118,6 +118,11 @@ namespace LanleVex
             Execute("UPDATE customer SET pointScore = @p0 WHERE phone = @p1", pointScore, phone);
         }
 
+        public void InsertNewCall(int seq, string phone, string date, bool flag)
+        {
+            Execute("INSERT INTO calls (seq, phone, date, flag) VALUES (@p0, @p1, @p2, @p3)", seq, phone, date, flag ? 1 : 0);
+        }
+
         /// <summary>
         /// The call is marked handled.
         /// </summary>

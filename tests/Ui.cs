@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
@@ -135,6 +136,19 @@ namespace LanleVex.Tests
                 Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// Sends call events to MainForm's call port, one JSON object a line, as the caller-ID
+        /// device does.
+        /// </summary>
+        public static void Ring(params string[] events)
+        {
+            using (TcpClient client = new TcpClient("127.0.0.1", CallPort))
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(string.Join("\n", events) + "\n");
+                client.GetStream().Write(bytes, 0, bytes.Length);
             }
         }
 
