@@ -95,7 +95,7 @@ namespace LanleVex.Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
                 done.Set();
             });
-            Assert.True(done.WaitOne(60000), "UI thread hung: " + string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text + ":" + f.Visible)) + " seen " + string.Join(",", Seen) + " left " + Answers.Count);
+            Assert.True(done.WaitOne(60000), "UI thread hung after the dialogs " + string.Join(",", Seen));
             Answers.Clear();
             for (int i = 0; i < settings.Length; i += 2)
             {
