@@ -111,6 +111,8 @@ namespace LanleVex
             historyListView.EndUpdate();
             useButton.Image = LanleVex.Properties.Resources.delivery_use_disabled;
             saveButton.Image = LanleVex.Properties.Resources.delivery_save_disabled;
+            useButton.Enabled = false;
+            saveButton.Enabled = false;
 
             newCustomer = false;
             newAddress = false;
@@ -400,6 +402,8 @@ namespace LanleVex
             historyListView.EndUpdate();
             useButton.Image = LanleVex.Properties.Resources.delivery_use_disabled;
             saveButton.Image = LanleVex.Properties.Resources.delivery_save_disabled;
+            useButton.Enabled = false;
+            saveButton.Enabled = false;
             newAddress = false;
             working = true;
             // An unknown number keeps no earlier customer's seq, which the address sync would send.
@@ -450,6 +454,8 @@ namespace LanleVex
                     pointLabel.Text = "P " + point1;
 
                     newCustomer = false;
+                    useButton.Enabled = true;
+                    saveButton.Enabled = true;
                     Thread th = new Thread(SetHistoryListLoad);
                     th.Start();
                 }
@@ -491,6 +497,8 @@ namespace LanleVex
                 }
                 else
                 {
+                    // The other label's change must not offer registration a second time.
+                    newAddress = false;
                     newCustomer = true;
                     inserNewCustomer();
                 }
@@ -586,7 +594,7 @@ namespace LanleVex
 
         private void plusButton_Click(object sender, EventArgs e)
         {
-            int point = int.Parse(pointTextBox.Text);
+            int.TryParse(pointTextBox.Text, out int point);
             // The amount is kept within 0 to 9999 by the two buttons.
             if (point < 9999)
             {
@@ -596,7 +604,7 @@ namespace LanleVex
 
         private void minusButton_Click(object sender, EventArgs e)
         {
-            int point = int.Parse(pointTextBox.Text);
+            int.TryParse(pointTextBox.Text, out int point);
             if (point > 0)
             {
                 pointTextBox.Text = (point - 1).ToString();
@@ -615,6 +623,7 @@ namespace LanleVex
                 if (int.Parse(pointTextBox.Text) <= int.Parse(pointLabel.Text.Replace("P ", "").Replace(",", "")))
                 {
                     useButton.Image = LanleVex.Properties.Resources.delivery_use_disabled;
+                    useButton.Enabled = false;
 
                     updatePointWorker = new BackgroundWorker();
                     updatePointWorker.DoWork += new DoWorkEventHandler(updatePointWorker_DoWork);
@@ -632,7 +641,7 @@ namespace LanleVex
                 else
                 {
                     MessageBoxForm msg = new MessageBoxForm();
-                    msg.SetLable("적립포인트보다 많은 포인트를 사용할 수 없습니다.\n사용포인트 : " + string.Format("{0:#,###}", pointTextBox.Text), "포인트 입력 오류");
+                    msg.SetLable("적립포인트보다 많은 포인트를 사용할 수 없습니다.\n사용포인트 : " + string.Format("{0:#,###}", int.Parse(pointTextBox.Text)), "포인트 입력 오류");
                     msg.SetShowHide("Show");
                     pointTextBox.Text = "0";
                 }
@@ -649,6 +658,7 @@ namespace LanleVex
             if (DialogResult.Yes == MessageBox.Show("포인트 적립하시겠습니까?", "포인트 적립", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
                 saveButton.Image = LanleVex.Properties.Resources.delivery_save_disabled;
+                saveButton.Enabled = false;
 
                 updatePointWorker = new BackgroundWorker();
                 updatePointWorker.DoWork += new DoWorkEventHandler(updatePointWorker_DoWork);
@@ -783,9 +793,9 @@ namespace LanleVex
 
         private void selectCustomerWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // A local row holding only the phone and a score of "0" is written before the server
-            // call. The completion handler later fills it in with UpdateNewCustomerSeq.
-            dao.InsertNewCustomer("", e.Argument.ToString(), "", "", "", "", "0");
+            // A local row holding only the phone and a score of "0" is written once the server
+            // accepts the number. The completion handler later fills it in with
+            // UpdateNewCustomerSeq.
             try
             {
                 string url = GlobalLoginVO.urlStrs + "selectPointScore";
@@ -811,6 +821,7 @@ namespace LanleVex
                     JObject obj = JObject.Parse(strObj);
                     if (((JObject)obj)["result"].ToString() == "success")
                     {
+                        dao.InsertNewCustomer("", e.Argument.ToString(), "", "", "", "", "0");
                         newCustomer = false;
                         userPhone = e.Argument.ToString();
                     }
@@ -891,6 +902,8 @@ namespace LanleVex
                         customerNameLabel.Text = userName;
                         string point1 = string.Format("{0:#,###}", int.Parse(point)).Equals("") ? "0" : string.Format("{0:#,###}", int.Parse(point));
                         pointLabel.Text = "P " + point1;
+                        useButton.Enabled = true;
+                        saveButton.Enabled = true;
                     }
                     else
                     {

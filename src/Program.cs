@@ -59,7 +59,7 @@ namespace LanleVex
 
                                     }
                                     else if (os.Version.Minor == 1)
-                                        Process.Start(Application.StartupPath + "\\XP\\devcon.exe", "install SourceFilter.inf sourcefilter");
+                                        Process.Start(Application.StartupPath + "\\XP\\devcon.exe", "install \"" + Application.StartupPath + "\\SourceFilter.inf\" sourcefilter");
                                     else if (os.Version.Minor == 0)
                                     {
 
@@ -67,7 +67,7 @@ namespace LanleVex
                                     break;
                                 case 6: // Microsoft Windows Vista 계열 
                                     if (os.Version.Minor == 1)
-                                        Process.Start(Application.StartupPath + "\\WIN7\\devcon.exe", "install SourceFilter.inf sourcefilter");
+                                        Process.Start(Application.StartupPath + "\\WIN7\\devcon.exe", "install \"" + Application.StartupPath + "\\SourceFilter.inf\" sourcefilter");
                                     else if (os.Version.Minor == 0)
                                     {
 
@@ -88,6 +88,9 @@ namespace LanleVex
                     // executable.
                     proc.Verb = "runas";
                     proc.FileName = Application.ExecutablePath;
+                    // The mutex is let go first, so the elevated copy can create it.
+                    mutex.ReleaseMutex();
+                    mutex.Close();
                     try
                     {
                         // If the user declines the prompt, Process.Start throws, and the exception
@@ -104,8 +107,8 @@ namespace LanleVex
 
                 Application.Run(new MainForm());
 
-                // The mutex is released only after the main window closes and Application.Run
-                // returns.
+                // On this path the mutex is released only after the main window closes and
+                // Application.Run returns.
                 mutex.ReleaseMutex();
             }
             else // 실행중인 파일이 존재 할 때

@@ -57,6 +57,7 @@ namespace LanleVex.Tests
                 Ui.WaitFor(() => Application.OpenForms.OfType<MessageBoxForm>().Any());
                 Assert.Equal("인터넷 연결오류", Application.OpenForms.OfType<MessageBoxForm>().Single().Text);
                 Assert.Equal("고객 3 명", Ui.Text(panel, "customerCountLabel"));
+                Assert.Equal("", new SqLiteDao().SelectCustomerInfo("01012120000"));
             }, "urlStrs", "http://127.0.0.1:1/");
         }
 
@@ -153,6 +154,10 @@ namespace LanleVex.Tests
                 amount.Text = "0";
                 minus.PerformClick();
                 Assert.Equal("0", amount.Text);
+                // Emptied with Backspace, the amount counts as 0.
+                amount.Text = "";
+                plus.PerformClick();
+                Assert.Equal("1", amount.Text);
 
                 KeyPressEventArgs letter = new KeyPressEventArgs('a');
                 KeyPressEventArgs digit = new KeyPressEventArgs('5');

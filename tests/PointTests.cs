@@ -59,6 +59,7 @@ namespace LanleVex.Tests
                 Assert.Equal("서울시 중구 1|2층", (string)row["userAddress"]);
                 Assert.Equal((string)Ui.Post("selectPointScore", "userPhone=01033330000&storeSeq=1")["userSeq"], (string)row["userSeq"]);
                 System.Threading.Thread.Sleep(300);
+                Assert.Single(Ui.Seen, "신규등록");
                 Assert.Equal("부산시 연제구 연산동 1|101동 202호", (string)Ui.Post("selectPointScore", "userPhone=01012345678&storeSeq=1")["userAddress"]);
             });
         }
@@ -70,6 +71,11 @@ namespace LanleVex.Tests
             {
                 MaskedTextBox phone = Ui.Get<MaskedTextBox>(panel, "customerPhoneMaskedTextBox");
                 Button use = Ui.Get<Button>(panel, "useButton");
+                // No customer loaded yet: the click does nothing.
+                Ui.Answer("확인");
+                use.PerformClick();
+                Assert.Empty(Ui.Seen);
+                Ui.Answers.Clear();
                 phone.Text = "0511234567";
                 Ui.Answer("확인", f => Ui.Get<TextBox>(f, "pointTextBox").Text = "501");
                 use.PerformClick();
@@ -99,9 +105,13 @@ namespace LanleVex.Tests
                 phone.Text = "01098765432";
                 Ui.Get<TextBox>(panel, "pointTextBox").Text = "50";
                 Ui.Answer("Yes");
+                Ui.Answer("Yes");
+                save.PerformClick();
+                // A second click before the reply sends nothing.
                 save.PerformClick();
                 Ui.WaitFor(() => phone.Text == "010-    -");
                 Assert.Equal(new[] { "포인트 적립" }, Ui.Seen);
+                Ui.Answers.Clear();
                 Assert.Equal("50", CachedPoints("01098765432"));
                 Assert.Equal(50, ServicePoints("01098765432"));
                 phone.Text = "01098765432";
