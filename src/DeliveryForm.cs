@@ -234,11 +234,11 @@ namespace LanleVex
             else
             {
                 phoneListView.BeginUpdate();
-                DateTime dtExistReg = DateTime.ParseExact(((JObject)j)["date"].ToString(), "yyyy-MM-dd HH:mm:ss", null);
+                DateTime dtExistReg = DateTime.ParseExact(j["date"].ToString(), "yyyy-MM-dd HH:mm:ss", null);
                 ListViewItem regItem = new ListViewItem(dtExistReg.ToString("MM/dd HH:mm:ss"));
-                regItem.SubItems[0].Font = new Font("맑은 고딕", (float)9, FontStyle.Regular);
-                regItem.SubItems.Add(((JObject)j)["phone"].ToString());
-                regItem.SubItems[1].Font = new Font("맑은 고딕", (float)9, FontStyle.Regular);
+                regItem.SubItems[0].Font = new Font("맑은 고딕", 9F, FontStyle.Regular);
+                regItem.SubItems.Add(j["phone"].ToString());
+                regItem.SubItems[1].Font = new Font("맑은 고딕", 9F, FontStyle.Regular);
                 if ((Boolean)j["flag"] == true)
                 {
                     regItem.SubItems.Add("미처리");
@@ -247,11 +247,11 @@ namespace LanleVex
                 {
                     regItem.SubItems.Add("처리");
                 }
-                regItem.SubItems[2].Font = new Font("맑은 고딕", (float)9, FontStyle.Regular);
+                regItem.SubItems[2].Font = new Font("맑은 고딕", 9F, FontStyle.Regular);
                 // The seq goes in a fourth sub-item while the list has only three columns, so it
                 // is never displayed. SetPhoneListViewUpdate and the row-click handler find the
                 // call by this value.
-                regItem.SubItems.Add(((JObject)j)["seq"].ToString());
+                regItem.SubItems.Add(j["seq"].ToString());
                 phoneListView.Items.Insert(0, regItem);
 
                 // A 1×15 image list is assigned to fix the row height at 15 px.
@@ -278,9 +278,9 @@ namespace LanleVex
                 phoneListView.BeginUpdate();
                 for (int i = 0; i < phoneListView.Items.Count; i++)
                 {
-                    if (phoneListView.Items[i].SubItems[3].Text == ((JObject)j)["seq"].ToString())
+                    if (phoneListView.Items[i].SubItems[3].Text == j["seq"].ToString())
                     {
-                        switch (((JObject)j)["commander"].ToString())
+                        switch (j["commander"].ToString())
                         {
                             case "I": break;
                             case "A":
@@ -320,29 +320,29 @@ namespace LanleVex
                     historyListView.BeginUpdate();
                     historyListView.Items.Clear();
                     JArray phJArr = JArray.Parse(historyJson);
-                    for (int i = 0; i < ((JContainer)phJArr).Count; i++)
+                    for (int i = 0; i < phJArr.Count; i++)
                     {
                         JObject item = (JObject)phJArr[i];
                         // The literal ".0" suffix must match the timestamp that the
                         // point-completion handler writes to the local history, or ParseExact
                         // throws.
-                        DateTime dtExistReg = DateTime.ParseExact(((JObject)item)["pointRegDate"].ToString(), "yyyy-MM-dd HH:mm:ss.0", null);
+                        DateTime dtExistReg = DateTime.ParseExact(item["pointRegDate"].ToString(), "yyyy-MM-dd HH:mm:ss.0", null);
                         ListViewItem regItem = new ListViewItem(dtExistReg.ToString("yy/MM/dd HH:mm"));
-                        regItem.SubItems[0].Font = new Font("맑은 고딕", (float)12, FontStyle.Regular);
+                        regItem.SubItems[0].Font = new Font("맑은 고딕", 12F, FontStyle.Regular);
                         // The flag "1" marks points added and is shown plain. Any other value is
                         // treated as points used, shown with a leading "-" in red. This matches
                         // "save" → "1" and "use" → "0" in the point worker.
-                        if (((JObject)item)["variationFlag"].ToString() != "1")
+                        if (item["variationFlag"].ToString() != "1")
                         {
-                            regItem.SubItems.Add("-" + string.Format("{0:#,###}", int.Parse(((JObject)item)["variation"].ToString())));
+                            regItem.SubItems.Add("-" + string.Format("{0:#,###}", int.Parse(item["variation"].ToString())));
                             regItem.ForeColor = Color.FromArgb(245, 123, 123);
                         }
                         else
                         {
-                            regItem.SubItems.Add(string.Format("{0:#,###}", int.Parse(((JObject)item)["variation"].ToString())));
+                            regItem.SubItems.Add(string.Format("{0:#,###}", int.Parse(item["variation"].ToString())));
                             regItem.ForeColor = Color.FromArgb(80, 80, 80);
                         }
-                        regItem.SubItems[1].Font = new Font("맑은 고딕", (float)12, FontStyle.Regular);
+                        regItem.SubItems[1].Font = new Font("맑은 고딕", 12F, FontStyle.Regular);
                         historyListView.Items.Add(regItem);
                     }
 
@@ -419,11 +419,11 @@ namespace LanleVex
                 if (customerJson != null && customerJson != "")
                 {
                     JObject obj = JObject.Parse(customerJson);
-                    string userSeq = ((JObject)obj)["userSeq"].ToString();
-                    string userName = null != ((JObject)obj)["userName"] ? ((JObject)obj)["userName"].ToString() : "";
-                    string address = null != ((JObject)obj)["userAddress"] ? ((JObject)obj)["userAddress"].ToString() : "";
-                    string point = null != ((JObject)obj)["pointScore"] ? ((JObject)obj)["pointScore"].ToString() : "0";
-                    string memo = null != ((JObject)obj)["memo"] ? ((JObject)obj)["memo"].ToString() : "";
+                    string userSeq = obj["userSeq"].ToString();
+                    string userName = null != obj["userName"] ? obj["userName"].ToString() : "";
+                    string address = null != obj["userAddress"] ? obj["userAddress"].ToString() : "";
+                    string point = null != obj["pointScore"] ? obj["pointScore"].ToString() : "0";
+                    string memo = null != obj["memo"] ? obj["memo"].ToString() : "";
 
                     // The field is set from the cached row. It keys the history load and the local
                     // point history rows.
@@ -819,7 +819,7 @@ namespace LanleVex
                 if (strObj != null && strObj != "")
                 {
                     JObject obj = JObject.Parse(strObj);
-                    if (((JObject)obj)["result"].ToString() == "success")
+                    if (obj["result"].ToString() == "success")
                     {
                         dao.InsertNewCustomer("", e.Argument.ToString(), "", "", "", "", "0");
                         newCustomer = false;
@@ -857,14 +857,14 @@ namespace LanleVex
                 if (resultStr != null && resultStr != "")
                 {
                     JObject obj = JObject.Parse(resultStr);
-                    if (((JObject)obj)["result"].ToString() == "success")
+                    if (obj["result"].ToString() == "success")
                     {
-                        string userSeq = null != ((JObject)obj)["userSeq"] ? ((JObject)obj)["userSeq"].ToString() : "";
-                        string userName = null != ((JObject)obj)["userName"] ? ((JObject)obj)["userName"].ToString() : "";
-                        string birth = null != ((JObject)obj)["birth"] ? ((JObject)obj)["birth"].ToString() : "";
-                        string gender = null != ((JObject)obj)["gender"] ? ((JObject)obj)["gender"].ToString() : "";
-                        string address = null != ((JObject)obj)["userAddress"] ? ((JObject)obj)["userAddress"].ToString() : "";
-                        string point = null != ((JObject)obj)["pointScore"] ? ((JObject)obj)["pointScore"].ToString() : "0";
+                        string userSeq = null != obj["userSeq"] ? obj["userSeq"].ToString() : "";
+                        string userName = null != obj["userName"] ? obj["userName"].ToString() : "";
+                        string birth = null != obj["birth"] ? obj["birth"].ToString() : "";
+                        string gender = null != obj["gender"] ? obj["gender"].ToString() : "";
+                        string address = null != obj["userAddress"] ? obj["userAddress"].ToString() : "";
+                        string point = null != obj["pointScore"] ? obj["pointScore"].ToString() : "0";
 
                         // An address already chosen on the form takes priority over the one the
                         // server returns. Otherwise the server's "main|detail" address is shown.
@@ -1006,7 +1006,7 @@ namespace LanleVex
                 if (strObj != null && strObj != "")
                 {
                     JObject obj = JObject.Parse(strObj);
-                    if (((JObject)obj)["result"].ToString() == "success")
+                    if (obj["result"].ToString() == "success")
                     {
                         val.Add("success");
                     }
