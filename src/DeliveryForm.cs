@@ -450,8 +450,8 @@ namespace LanleVex
                     }
                     // "{0:#,###}" turns 0 into an empty string, hence the "0" fallback. 1234
                     // becomes "1,234". int.Parse throws if the cached score is not an integer.
-                    string point1 = string.Format("{0:#,###}", int.Parse(point)).Equals("") ? "0" : string.Format("{0:#,###}", int.Parse(point));
-                    pointLabel.Text = "P " + point1;
+                    string formattedPoint = string.Format("{0:#,###}", int.Parse(point)).Equals("") ? "0" : string.Format("{0:#,###}", int.Parse(point));
+                    pointLabel.Text = "P " + formattedPoint;
 
                     newCustomer = false;
                     useButton.Enabled = true;
@@ -500,7 +500,7 @@ namespace LanleVex
                     // The other label's change must not offer registration a second time.
                     newAddress = false;
                     newCustomer = true;
-                    inserNewCustomer();
+                    insertNewCustomer();
                 }
             }
         }
@@ -538,7 +538,7 @@ namespace LanleVex
                     else
                     {
                         newCustomer = true;
-                        inserNewCustomer();
+                        insertNewCustomer();
                     }
                 }
             }
@@ -613,10 +613,10 @@ namespace LanleVex
 
         private void useButton_Click(object sender, EventArgs e)
         {
-            DeliveryPopup deliveryForm = new DeliveryPopup(pointTextBox.Text);
-            if (deliveryForm.ShowDialog() == DialogResult.OK)
+            DeliveryPopup deliveryPopup = new DeliveryPopup(pointTextBox.Text);
+            if (deliveryPopup.ShowDialog() == DialogResult.OK)
             {
-                pointTextBox.Text = deliveryForm.USEPOINT;
+                pointTextBox.Text = deliveryPopup.USEPOINT;
                 // The balance is parsed from the label: "P 1,234" gives 1234. The request is sent
                 // only when the amount does not exceed that balance. Otherwise a message is shown
                 // and the amount reset to "0".
@@ -646,7 +646,7 @@ namespace LanleVex
                     pointTextBox.Text = "0";
                 }
             }
-            deliveryForm.Dispose();
+            deliveryPopup.Dispose();
         }
 
         /// <summary>
@@ -742,23 +742,23 @@ namespace LanleVex
             {
                 BeginInvoke((MethodInvoker)(() =>
                 {
-                    var hangul = textBox.SelectionStart;
-                    if (hangul > textBox.Text.Replace("-", "").Trim().Length)
+                    var caret = textBox.SelectionStart;
+                    if (caret > textBox.Text.Replace("-", "").Trim().Length)
                     {
                         if (textBox.Text.Replace("-", "").Trim().Length < 2)
                         {
-                            hangul = textBox.Text.Replace("-", "").Trim().Length;
+                            caret = textBox.Text.Replace("-", "").Trim().Length;
                         }
                         else if (textBox.Text.Replace("-", "").Trim().Length < 7)
                         {
-                            hangul = textBox.Text.Replace("-", "").Trim().Length + 1;
+                            caret = textBox.Text.Replace("-", "").Trim().Length + 1;
                         }
                         else
                         {
-                            hangul = textBox.Text.Replace("-", "").Trim().Length + 2;
+                            caret = textBox.Text.Replace("-", "").Trim().Length + 2;
                         }
                     }
-                    textBox.Select(hangul, 0);
+                    textBox.Select(caret, 0);
                 }));
             }
         }
@@ -770,14 +770,14 @@ namespace LanleVex
         {
             if (newCustomer == true)
             {
-                inserNewCustomer();
+                insertNewCustomer();
             }
         }
 
         /// <summary>
         /// The buttons stay disabled while the worker registers the digits-only phone number.
         /// </summary>
-        private void inserNewCustomer()
+        private void insertNewCustomer()
         {
             if (DialogResult.Yes == MessageBox.Show("신규 고객으로 등록하시겠습니까?", "신규등록", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
             {
@@ -900,8 +900,8 @@ namespace LanleVex
 
                         this.userSeq = userSeq;
                         customerNameLabel.Text = userName;
-                        string point1 = string.Format("{0:#,###}", int.Parse(point)).Equals("") ? "0" : string.Format("{0:#,###}", int.Parse(point));
-                        pointLabel.Text = "P " + point1;
+                        string formattedPoint = string.Format("{0:#,###}", int.Parse(point)).Equals("") ? "0" : string.Format("{0:#,###}", int.Parse(point));
+                        pointLabel.Text = "P " + formattedPoint;
                         useButton.Enabled = true;
                         saveButton.Enabled = true;
                     }
@@ -1049,14 +1049,14 @@ namespace LanleVex
                 string userSeq = val[0].ToString();
                 string userPhone = val[1].ToString();
                 string variation = val[2].ToString();
-                string pFlag1 = "";
+                string pFlag = "";
                 if (val[3].ToString() == "use")
                 {
-                    pFlag1 = "0";
+                    pFlag = "0";
                 }
                 else
                 {
-                    pFlag1 = "1";
+                    pFlag = "1";
                 }
 
                 // val[4] is the "success" or "fail" word that the worker appended.
@@ -1065,10 +1065,10 @@ namespace LanleVex
                 {
                     // The timestamp keeps the literal ".0" suffix that SetHistoryListLoad parses
                     // with ParseExact.
-                    dao.InsertNewPointHistory(userSeq, pFlag1, variation, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.0"));
+                    dao.InsertNewPointHistory(userSeq, pFlag, variation, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.0"));
 
                     int calPoint;
-                    if (pFlag1 == "0")
+                    if (pFlag == "0")
                     {
                         // The new balance comes from the displayed label, not from the server. For
                         // example, "P 1,200" with 300 used gives 900, and with 50 saved gives
