@@ -28,7 +28,6 @@ namespace LanleVex
                 // The major and minor numbers pick the devcon folder: 5.1 is Windows XP and 6.1 is
                 // Windows 7; any other version starts no driver install.
                 OperatingSystem os = Environment.OSVersion;
-                Version vs = os.Version;
                 switch (os.Platform)
                 {
                     case PlatformID.Win32Windows:
